@@ -9,6 +9,16 @@ namespace Regions
 {
 	public partial class Control : SMath.Control.RegionEvaluable
 	{
+		public Control()
+		{
+		}
+
+		public Control(Control control)
+		{
+			Size = control.Size;
+			image = control.image;
+		}
+
 		/// <summary>
 		/// Always reports false, so design-time branches in control code never run inside a
 		/// worksheet.
@@ -89,6 +99,11 @@ namespace Regions
 			return false;
 		}
 
+		public override void OnKeyDown(KeyEventArgs e)
+		{
+			e.Handled = Enabled && ProcessDialogKey(e.KeyData);
+		}
+
 		public virtual void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
 		{
 		}
@@ -109,6 +124,13 @@ namespace Regions
 		Image image;
 
 		Graphics canvas;
+
+		public void Invalidate()
+		{
+			image = new Bitmap(Width, Height);
+			canvas = Graphics.FromImage(image);
+			OnPaintBackground(new PaintEventArgs(canvas, ClientRectangle));
+		}
 
 		/// <summary>
 		/// The rectangle argument is ignored; the whole region is invalidated.
