@@ -91,7 +91,7 @@ namespace Regions
 		{
 			// Returns the point unchanged, so screen and client coordinates are treated as
 			// identical.
-			return new Point(p.X, p.Y);
+			return p;
 		}
 
 		public virtual bool ProcessDialogKey(Keys keyData)
