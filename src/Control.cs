@@ -135,7 +135,7 @@ namespace Regions
 		/// <summary>
 		/// The rectangle argument is ignored; the whole region is invalidated.
 		/// </summary>
-		public void Invalidate(Rectangle thumbRectangle)
+		public void Invalidate(Rectangle rectangle)
 		{
 			Invalidate();
 		}
